@@ -26,8 +26,8 @@ public class MainNetnet : FT.BasePageUI, System.Web.SessionState.IRequiresSessio
     protected void Page_Load(object sender, System.EventArgs e)
     {
 
-        // Any exception, including one from a missing XML element or file, is swallowed, so the
-        // page renders with whatever controls were filled before the failure.
+        // Any exception, including one from a missing XML element or file, is passed on to
+        // ASP.NET's error handling, so the request fails rather than render a half-built page.
         try
         {
             // Detection and redirect run only on the first request; postbacks rebuild none of the
@@ -88,6 +88,7 @@ public class MainNetnet : FT.BasePageUI, System.Web.SessionState.IRequiresSessio
         }
         catch (Exception)
         {
+            throw;
         }
     }
 
@@ -101,8 +102,7 @@ public class MainNetnet : FT.BasePageUI, System.Web.SessionState.IRequiresSessio
                              select new
                              {
                                  // Every Device must carry an id attribute and all four child
-                                 // elements, or Value is read on null and the whole page load
-                                 // falls into the catch.
+                                 // elements, or Value is read on null and the request fails.
                                  ID = x.Attribute("id").Value,
                                  DirectLoginURL = x.Element("DirectLoginURL").Value,
                                  Text = x.Element("Text").Value,
