@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Src="src/mainnetnet.aspx.cdcab7d2.consolidated.cs" Inherits="MainNetnet" %>
+<%@ Page Language="C#" Src="mainnetnet.aspx.cs" Inherits="MainNetnet" %>
 <!DOCTYPE html>
 <html>
 <head>
