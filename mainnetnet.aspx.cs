@@ -52,7 +52,7 @@ public class MainNetnet : FT.BasePageUI, System.Web.SessionState.IRequiresSessio
                     switch (this.strDevice)
                     {
                         case "Desktop":
-                            strDirectLoginUrl = Convert.ToString(System.Configuration.ConfigurationManager.AppSettings["DesktopDirectLoginURL"]);
+                            strDirectLoginUrl = System.Configuration.ConfigurationManager.AppSettings["DesktopDirectLoginURL"];
                             // The EndsWith check keeps a configured URL that points back at this
                             // page from transferring to itself; in that case, or when the setting
                             // is empty, the button page is shown instead.
@@ -62,7 +62,7 @@ public class MainNetnet : FT.BasePageUI, System.Web.SessionState.IRequiresSessio
                                 ShowMainNetNetPage();
                             break;
                         case "Tablet":
-                            strDirectLoginUrl = Convert.ToString(System.Configuration.ConfigurationManager.AppSettings["TabletDirectLoginURL"]);
+                            strDirectLoginUrl = System.Configuration.ConfigurationManager.AppSettings["TabletDirectLoginURL"];
                             if (!String.IsNullOrEmpty(strDirectLoginUrl) && !strDirectLoginUrl.ToLower().EndsWith("mainnetnet.aspx"))
                                 Server.Transfer(strDirectLoginUrl, false);
                             else
@@ -71,7 +71,7 @@ public class MainNetnet : FT.BasePageUI, System.Web.SessionState.IRequiresSessio
                         case "Mobile":
                             // Phones use the LBSDirectLoginURL setting rather than a Mobile-named
                             // key.
-                            strDirectLoginUrl = Convert.ToString(System.Configuration.ConfigurationManager.AppSettings["LBSDirectLoginURL"]);
+                            strDirectLoginUrl = System.Configuration.ConfigurationManager.AppSettings["LBSDirectLoginURL"];
                             if (!String.IsNullOrEmpty(strDirectLoginUrl) && !strDirectLoginUrl.ToLower().EndsWith("mainnetnet.aspx"))
                                 Server.Transfer(strDirectLoginUrl, false);
                             else
@@ -118,16 +118,16 @@ public class MainNetnet : FT.BasePageUI, System.Web.SessionState.IRequiresSessio
             if (item.DirectLoginURL != String.Empty)
             {
                 btnRedirectButton = new System.Web.UI.WebControls.Button();
-                btnRedirectButton.ID = Convert.ToString(item.ID);
-                btnRedirectButton.Text = Convert.ToString(item.Text);
-                btnRedirectButton.ToolTip = Convert.ToString(item.Description);
-                btnRedirectButton.CssClass = Convert.ToString(item.Css);
+                btnRedirectButton.ID = item.ID;
+                btnRedirectButton.Text = item.Text;
+                btnRedirectButton.ToolTip = item.Description;
+                btnRedirectButton.CssClass = item.Css;
                 btnRedirectButton.Width = 100;
                 btnRedirectButton.Visible = true;
                 // The URL is placed inside a quoted script string unescaped, so a URL containing a
                 // single quote breaks the click handler; return false stops the button from
                 // posting back.
-                btnRedirectButton.OnClientClick = "javascript:PageRedirect('" + Convert.ToString(item.DirectLoginURL) + "');return false;";
+                btnRedirectButton.OnClientClick = "javascript:PageRedirect('" + item.DirectLoginURL + "');return false;";
                 divRedirectButtons.Controls.Add(btnRedirectButton);
             }
         }
