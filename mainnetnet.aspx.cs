@@ -133,16 +133,11 @@ public class MainNetnet : FT.BasePageUI, System.Web.SessionState.IRequiresSessio
         }
 
 
-        HtmlGenericControl divData = null;
-        string strPathTop = String.Empty;
-
-        divData = (HtmlGenericControl)this.FindControl("divTop");
         // The top block's cache entry is removed before loading, so the top file is reread on
         // every first request while the bottom block stays cached.
         HttpContext.Current.Cache.Remove("divTop");
-        divData.InnerHtml = LoadLoginDivs("~/Files/MemTopDetails.htm", "divTop");
-        divData = (HtmlGenericControl)this.FindControl("divBottom");
-        divData.InnerHtml = LoadLoginDivs("~/Files/MemBottomDetails.htm", "divBottom");
+        divTop.InnerHtml = LoadLoginDivs("~/Files/MemTopDetails.htm", "divTop");
+        divBottom.InnerHtml = LoadLoginDivs("~/Files/MemBottomDetails.htm", "divBottom");
 
     }
 
